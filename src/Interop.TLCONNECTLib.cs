@@ -387,6 +387,25 @@ namespace TLCONNECTLib
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 		[DispId(9)]
 		public virtual extern void SetEventMode([System.Runtime.InteropServices.In] int lMode);
+
+		public virtual extern event _ITLConnectCntlEvents_OnNewDataEventHandler OnNewData;
+
+		public virtual extern event _ITLConnectCntlEvents_OnStatusEventHandler OnStatus;
+
+		public virtual extern event _ITLConnectCntlEvents_OnSnapShotEventEventHandler OnSnapShotEvent;
+	}
+}
+
+namespace TLCONNECTLib
+{
+	using System;
+	using System.Runtime.InteropServices;
+	/// <summary>
+	/// The type that programs create: its CoClass makes `new TLConnectCntl()` create a TLConnectCntlClass.
+	/// </summary>
+	[Guid("8B391CEC-2B14-4853-B856-71763114904C"), CoClass(typeof(TLConnectCntlClass)), ComImport]
+	public interface TLConnectCntl : ITLConnectCntl, _ITLConnectCntlEvents_Event
+	{
 	}
 }
 
@@ -420,6 +439,24 @@ namespace TLCONNECTLib
 }
 
 
+
+namespace TLCONNECTLib
+{
+	using System;
+	using System.Runtime.InteropServices;
+	/// <summary>
+	/// The .NET events of _ITLConnectCntlEvents; the runtime joins them to the control through the event provider.
+	/// </summary>
+	[ComEventInterface(typeof(_ITLConnectCntlEvents), typeof(_ITLConnectCntlEvents_EventProvider)), ComVisible(false)]
+	public interface _ITLConnectCntlEvents_Event
+	{
+		event _ITLConnectCntlEvents_OnNewDataEventHandler OnNewData;
+
+		event _ITLConnectCntlEvents_OnStatusEventHandler OnStatus;
+
+		event _ITLConnectCntlEvents_OnSnapShotEventEventHandler OnSnapShotEvent;
+	}
+}
 
 namespace TLCONNECTLib
 {
