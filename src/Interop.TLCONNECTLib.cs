@@ -304,7 +304,7 @@ namespace TLCONNECTLib
 	/// Dual interface with the DispIds below; a reordered or renumbered member would call the wrong
 	/// method on the control.
 	/// </summary>
-	[Guid("8B391CEC-2B14-4853-B856-71763114904C"), TypeLibType((System.Int16)((System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable | System.Runtime.InteropServices.TypeLibTypeFlags.FDual))), ComImport]
+	[Guid("8B391CEC-2B14-4853-B856-71763114904C"), TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable | System.Runtime.InteropServices.TypeLibTypeFlags.FDual), ComImport]
 	public interface ITLConnectCntl
 	{
 
@@ -353,7 +353,7 @@ namespace TLCONNECTLib
 	/// Creatable class whose ComSourceInterfaces entry names _ITLConnectCntlEvents as the event
 	/// source handled by the event provider above.
 	/// </summary>
-	[Guid("3EB95010-A6F8-458F-B4B3-0B2610E312CF"), ClassInterface((System.Int16)(0)), ComSourceInterfaces("TLCONNECTLib._ITLConnectCntlEvents\0\0"), TypeLibType((System.Int16)((System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate))), ComImport]
+	[Guid("3EB95010-A6F8-458F-B4B3-0B2610E312CF"), ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None), ComSourceInterfaces("TLCONNECTLib._ITLConnectCntlEvents\0\0"), TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate), ComImport]
 	public class TLConnectCntlClass : ITLConnectCntl, TLConnectCntl, _ITLConnectCntlEvents_Event
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -417,7 +417,7 @@ namespace TLCONNECTLib
 	/// Dispatch-only event interface; the control calls these members by DispId, so the numbers
 	/// must match what the control fires.
 	/// </summary>
-	[Guid("F2C3C32A-ADE2-4F9C-AFFF-D74FF059DEC3"), TypeLibType((System.Int16)((System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable))), InterfaceType((System.Int16)(2)), ComImport]
+	[Guid("F2C3C32A-ADE2-4F9C-AFFF-D74FF059DEC3"), TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable), InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch), ComImport]
 	public interface _ITLConnectCntlEvents
 	{
 		/// <summary>
