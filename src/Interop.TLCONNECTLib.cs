@@ -69,7 +69,6 @@ namespace TLCONNECTLib
 
 		private void Init()
 		{
-			System.Runtime.InteropServices.ComTypes.IConnectionPoint iconPoint = null;
 			Guid tmpGuid = new System.Guid(new byte[]
 			{
 				0x2a, 0xc3, 0xc3, 0xf2, 0xe2,
@@ -78,8 +77,7 @@ namespace TLCONNECTLib
 			});
 			// The byte array is the little-endian layout of the _ITLConnectCntlEvents interface
 			// id, so it must change together with that interface's Guid attribute.
-			m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out iconPoint);
-			m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(iconPoint));
+			m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out m_ConnectionPoint);
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
@@ -98,14 +96,12 @@ namespace TLCONNECTLib
 					Init();
 				}
 				_ITLConnectCntlEvents_SinkHelper tmp = new _ITLConnectCntlEvents_SinkHelper();
-				int tmpCookie = 0;
 				// Each subscribed delegate gets its own sink and its own Advise cookie, so the
 				// control calls every sink once per event and two subscriptions of one handler
 				// receive each event twice.
-				m_ConnectionPoint.Advise(tmp, out tmpCookie);
 				// The cookie must be kept on the sink, because Unadvise in the matching remove
 				// needs exactly this value to detach it.
-				tmp.m_dwCookie = tmpCookie;
+				m_ConnectionPoint.Advise(tmp, out tmp.m_dwCookie);
 				tmp.m_OnNewDataDelegate = h;
 				m_aEventSinkHelpers.Add(tmp);
 			}
@@ -169,9 +165,7 @@ namespace TLCONNECTLib
 					Init();
 				}
 				_ITLConnectCntlEvents_SinkHelper tmp = new _ITLConnectCntlEvents_SinkHelper();
-				int tmpCookie = 0;
-				m_ConnectionPoint.Advise(tmp, out tmpCookie);
-				tmp.m_dwCookie = tmpCookie;
+				m_ConnectionPoint.Advise(tmp, out tmp.m_dwCookie);
 				tmp.m_OnStatusDelegate = h;
 				m_aEventSinkHelpers.Add(tmp);
 			}
@@ -225,9 +219,7 @@ namespace TLCONNECTLib
 					Init();
 				}
 				_ITLConnectCntlEvents_SinkHelper tmp = new _ITLConnectCntlEvents_SinkHelper();
-				int tmpCookie = 0;
-				m_ConnectionPoint.Advise(tmp, out tmpCookie);
-				tmp.m_dwCookie = tmpCookie;
+				m_ConnectionPoint.Advise(tmp, out tmp.m_dwCookie);
 				tmp.m_OnSnapShotEventDelegate = h;
 				m_aEventSinkHelpers.Add(tmp);
 			}
