@@ -95,15 +95,15 @@ namespace TLCONNECTLib
 				{
 					Init();
 				}
-				_ITLConnectCntlEvents_SinkHelper tmp = new _ITLConnectCntlEvents_SinkHelper();
+				_ITLConnectCntlEvents_SinkHelper sinkHelper = new _ITLConnectCntlEvents_SinkHelper();
 				// Each subscribed delegate gets its own sink and its own Advise cookie, so the
 				// control calls every sink once per event and two subscriptions of one handler
 				// receive each event twice.
 				// The cookie must be kept on the sink, because Unadvise in the matching remove
 				// needs exactly this value to detach it.
-				m_ConnectionPoint.Advise(tmp, out tmp.m_dwCookie);
-				tmp.m_OnNewDataDelegate = h;
-				m_aEventSinkHelpers.Add(tmp);
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_OnNewDataDelegate = h;
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -124,16 +124,16 @@ namespace TLCONNECTLib
 					int cnt = m_aEventSinkHelpers.Count;
 					for (int i = 0; i < cnt; i++)
 					{
-						_ITLConnectCntlEvents_SinkHelper tmp = ((_ITLConnectCntlEvents_SinkHelper)(m_aEventSinkHelpers[i]));
+						_ITLConnectCntlEvents_SinkHelper sinkHelper = ((_ITLConnectCntlEvents_SinkHelper)(m_aEventSinkHelpers[i]));
 						// Only the first sink whose delegate equals h is removed, so a handler
 						// added twice must be removed twice.
-						if ((tmp.m_OnNewDataDelegate != null && tmp.m_OnNewDataDelegate.Equals(h)))
+						if ((sinkHelper.m_OnNewDataDelegate != null && sinkHelper.m_OnNewDataDelegate.Equals(h)))
 						{
 							// Remove the entry before Unadvise so that a failing Unadvise still
 							// leaves the delegate detached from this list; the loop breaks right
 							// after, so the shifted indices are never read.
 							m_aEventSinkHelpers.RemoveAt(i);
-							m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+							m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 							// cnt is the count before removal, so cnt <= 1 means the list is now
 							// empty; the connection point is then released and the list nulled,
 							// and the next add calls Init again.
@@ -164,10 +164,10 @@ namespace TLCONNECTLib
 				{
 					Init();
 				}
-				_ITLConnectCntlEvents_SinkHelper tmp = new _ITLConnectCntlEvents_SinkHelper();
-				m_ConnectionPoint.Advise(tmp, out tmp.m_dwCookie);
-				tmp.m_OnStatusDelegate = h;
-				m_aEventSinkHelpers.Add(tmp);
+				_ITLConnectCntlEvents_SinkHelper sinkHelper = new _ITLConnectCntlEvents_SinkHelper();
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_OnStatusDelegate = h;
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -186,11 +186,11 @@ namespace TLCONNECTLib
 					int cnt = m_aEventSinkHelpers.Count;
 					for (int i = 0; i < cnt; i++)
 					{
-						_ITLConnectCntlEvents_SinkHelper tmp = ((_ITLConnectCntlEvents_SinkHelper)(m_aEventSinkHelpers[i]));
-						if ((tmp.m_OnStatusDelegate != null && tmp.m_OnStatusDelegate.Equals(h)))
+						_ITLConnectCntlEvents_SinkHelper sinkHelper = ((_ITLConnectCntlEvents_SinkHelper)(m_aEventSinkHelpers[i]));
+						if ((sinkHelper.m_OnStatusDelegate != null && sinkHelper.m_OnStatusDelegate.Equals(h)))
 						{
 							m_aEventSinkHelpers.RemoveAt(i);
-							m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+							m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 							if (cnt <= 1)
 							{
 								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
@@ -218,10 +218,10 @@ namespace TLCONNECTLib
 				{
 					Init();
 				}
-				_ITLConnectCntlEvents_SinkHelper tmp = new _ITLConnectCntlEvents_SinkHelper();
-				m_ConnectionPoint.Advise(tmp, out tmp.m_dwCookie);
-				tmp.m_OnSnapShotEventDelegate = h;
-				m_aEventSinkHelpers.Add(tmp);
+				_ITLConnectCntlEvents_SinkHelper sinkHelper = new _ITLConnectCntlEvents_SinkHelper();
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_OnSnapShotEventDelegate = h;
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally
 			{
@@ -240,11 +240,11 @@ namespace TLCONNECTLib
 					int cnt = m_aEventSinkHelpers.Count;
 					for (int i = 0; i < cnt; i++)
 					{
-						_ITLConnectCntlEvents_SinkHelper tmp = ((_ITLConnectCntlEvents_SinkHelper)(m_aEventSinkHelpers[i]));
-						if ((tmp.m_OnSnapShotEventDelegate != null && tmp.m_OnSnapShotEventDelegate.Equals(h)))
+						_ITLConnectCntlEvents_SinkHelper sinkHelper = ((_ITLConnectCntlEvents_SinkHelper)(m_aEventSinkHelpers[i]));
+						if ((sinkHelper.m_OnSnapShotEventDelegate != null && sinkHelper.m_OnSnapShotEventDelegate.Equals(h)))
 						{
 							m_aEventSinkHelpers.RemoveAt(i);
-							m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+							m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 							if (cnt <= 1)
 							{
 								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);

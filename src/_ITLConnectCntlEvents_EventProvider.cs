@@ -39,8 +39,8 @@ namespace TLCONNECTLib
 					int cnt = m_aEventSinkHelpers.Count;
 					for (int i = 0; i < cnt; i++)
 					{
-						_ITLConnectCntlEvents_SinkHelper tmp = ((_ITLConnectCntlEvents_SinkHelper)(m_aEventSinkHelpers[i]));
-						m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+						_ITLConnectCntlEvents_SinkHelper sinkHelper = ((_ITLConnectCntlEvents_SinkHelper)(m_aEventSinkHelpers[i]));
+						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 					}
 					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 					m_ConnectionPoint = null;
